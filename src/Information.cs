@@ -511,6 +511,7 @@ namespace Return
 			this.btnSendInfo.Size = new System.Drawing.Size(32, 32);
 			this.btnSendInfo.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.btnSendInfo.TabIndex = 7;
+			this.btnSendInfo.Visible = false;
 			this.btnSendInfo.Click += new System.EventHandler(this.btnSendInfo_Click);
 			// 
 			// btnAdditionalInformation

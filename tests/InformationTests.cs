@@ -143,5 +143,16 @@ namespace Tests
 			given.ResultVal = RESULT.ERROR;
 			Assert.Equal("kept", given.Information);
 		}
+
+		[Fact]
+		public void SendButtonOnlyWhenAskedWithDetails()
+		{
+			new Result(RESULT.WARNING, "hello", "more").Show(false);
+			Assert.False(Find(Newest(), "btnSendInfo").Visible);
+			new Result().Show(RESULT.WARNING, "hello", true);
+			Assert.False(Find(Newest(), "btnSendInfo").Visible);
+			new Result(RESULT.WARNING, "hello", "more").Show(true);
+			Assert.True(Find(Newest(), "btnSendInfo").Visible);
+		}
 	}
 }
