@@ -124,8 +124,9 @@ namespace Return
 		public void ToErrorLog()
 		{
 			// Constructing the window is enough to prepend the entry to the error log. The window
-			// itself is never shown.
-			Information info = new Information(this.ResultVal, this.Information, this.AdditionalInfo);
+			// itself is never shown and is disposed at once.
+			Information info = new Information(this.ResultVal, this.Information, this.AdditionalInfo, false, this.assembly);
+			info.Dispose();
 		}
 
 		public void Show()
@@ -168,30 +169,35 @@ namespace Return
 		{
 			Information info = new Information(this.ResultVal, this.Information, this.AdditionalInfo, this.SendButton, this.assembly);
 			info.ShowDialog();
+			info.Dispose();
 		}
       
 		public void ShowDialog(bool sendButton)
 		{
 			Information info = new Information(this.ResultVal, this.Information, this.AdditionalInfo, sendButton, this.assembly);
 			info.ShowDialog();
+			info.Dispose();
 		}
 
 		public void ShowDialog(RESULT resultVal, string info, bool sendButton)
 		{
 			Information message = new Information(resultVal, info, "", sendButton, this.assembly);
 			message.ShowDialog();
+			message.Dispose();
 		}
 
 		public void ShowDialog(RESULT resultVal, string info)
 		{
 			Information message = new Information(resultVal, info, "", false, this.assembly);
 			message.ShowDialog();
+			message.Dispose();
 		}
 
 		public void ShowDialog(RESULT resultVal, string info, string additionalInfo, bool sendButton)
 		{
 			Information message = new Information(resultVal, info, additionalInfo,sendButton, this.assembly);
 			message.ShowDialog();
+			message.Dispose();
 		}
 	}
 
@@ -213,12 +219,11 @@ namespace Return
 		#region errorLogging
 		/// <summary>
 		/// Builds the log path from the common application data folder and a subfolder named after
-		/// the AssemblyTitle of the calling assembly. The subfolder is created on first use.
+		/// the AssemblyTitle of the given calling assembly. The subfolder is created on first use.
 		/// </summary>
-		private void SetFilePath()
+		private void SetFilePath(Assembly assembly)
 		{
 			string appDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-			Assembly assembly = Assembly.GetCallingAssembly();
 			AssemblyTitleAttribute titleAttrib = (AssemblyTitleAttribute) Attribute.GetCustomAttribute(assembly, typeof(AssemblyTitleAttribute));
 			
 			appDataPath += "\\" + titleAttrib.Title;
@@ -237,7 +242,7 @@ namespace Return
 
 		public Information()
 		{
-			SetFilePath();
+			SetFilePath(Assembly.GetCallingAssembly());
 			
 			InitializeComponent();
 
@@ -250,7 +255,7 @@ namespace Return
 		/// </summary>
 		public Information(Exception ex, Assembly assembly)
 		{
-			SetFilePath();
+			SetFilePath(assembly);
 			
 			InitializeComponent();
 
@@ -267,7 +272,7 @@ namespace Return
 
 		public Information(RESULT result, string information, string additionalInfo)
 		{
-			SetFilePath();
+			SetFilePath(Assembly.GetCallingAssembly());
 			
 			InitializeComponent();
 
@@ -286,7 +291,7 @@ namespace Return
 
 		public Information(RESULT result, string information, string additionalInfo, bool sendButton, Assembly assembly)
 		{
-			SetFilePath();
+			SetFilePath(assembly);
 			
 			InitializeComponent();
 			this.m_assembly = assembly;
@@ -332,15 +337,16 @@ namespace Return
 				// Entry layout: a product header line, then the date and time, the main text, an
 				// additional-information separator, the details, an END marker, and then the
 				// previous log.
-				StreamWriter sw = new StreamWriter(filePath, false);
-				sw.Write("----" + produktAttrib.Product + "----" + "\r\n");
-				sw.Write(DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToLongTimeString() + "\r\n");
-				sw.Write(this.textBoxInformation.Text);
-				sw.Write("\r\n----  Additional Information  -----------------\r\n");
-				sw.Write(this.richTextBoxAdditionalInfo.Text);
-                             	sw.Write("\r\n----  END  ------------------------------------\r\n\n");
-				sw.Write(readLog);
-				sw.Close();
+				using (StreamWriter sw = new StreamWriter(filePath, false))
+				{
+					sw.Write("----" + produktAttrib.Product + "----" + "\r\n");
+					sw.Write(DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToLongTimeString() + "\r\n");
+					sw.Write(this.textBoxInformation.Text);
+					sw.Write("\r\n----  Additional Information  -----------------\r\n");
+					sw.Write(this.richTextBoxAdditionalInfo.Text);
+					sw.Write("\r\n----  END  ------------------------------------\r\n\n");
+					sw.Write(readLog);
+				}
 			}
 			catch(Exception ex)
 			{
@@ -413,10 +419,10 @@ namespace Return
 				}
 				else
 				{
-					// This warning goes through Result, so it opens another non-modal window and
-					// is itself prepended to the log.
-					Result message = new Result(RESULT.WARNING, "No error log available");
-					message.Show(false);
+					// This warning opens another non-modal window for the same assembly and is
+					// itself prepended to the log.
+					Information message = new Information(RESULT.WARNING, "No error log available", "", false, this.m_assembly);
+					message.Show();
 				}
 			}
 			catch(Exception ex)

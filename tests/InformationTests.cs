@@ -11,7 +11,7 @@ namespace Tests
 {
 	public class InformationTests : IDisposable
 	{
-		private static readonly string logPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Return", "error.log");
+		private static readonly string logPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Tests", "error.log");
 
 		private static Form Newest()
 		{
@@ -82,7 +82,7 @@ namespace Tests
 			new Result(RESULT.WARNING, "second", "second details").Show();
 			string log = ReadLog();
 			Assert.StartsWith("----Tests----\r\n", log);
-			Assert.Contains("\r\nsecond\r\n----  Additional Information  -----------------\r\nsecond details\r\n----  END  ------------------------------------\r\n\n----Return----\r\n", log);
+			Assert.Contains("\r\nsecond\r\n----  Additional Information  -----------------\r\nsecond details\r\n----  END  ------------------------------------\r\n\n----Tests----\r\n", log);
 			Assert.Contains("\r\nfirst\r\n----  Additional Information  -----------------\r\nfirst details\r\n----  END  ------------------------------------\r\n\n", log);
 		}
 
